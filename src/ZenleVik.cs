@@ -9,6 +9,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ComponentModel.DataAnnotations;
+using System.Globalization;
 using System.IO;
 using System.Windows.Automation;
 using System.Windows.Controls;
@@ -135,8 +136,8 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                     }
                     ChartControl.MouseLeftButtonDown += MouseClicked;
                 }
-                // The toolbar buttons are added only once per chart window.
-                if (!isToolBarButtonAdded)
+                // The toolbar buttons need a chart too, and are added only once per chart window.
+                if (ChartControl != null && !isToolBarButtonAdded)
                 {
                     // The toolbar belongs to the WPF UI thread, so it is read and changed through
                     // the dispatcher.
@@ -659,10 +660,11 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
             // are loaded only for that pair.
             fileToWrite = new StreamWriter(System.IO.Path.Combine(Environment.ExpandEnvironmentVariables("%userprofile%"), @"Documents\ABC123Templates\" + this.Instrument.FullName + this.BarsPeriod.Value + ".csv"));
             // The line is written as time A, price A, time B, price B. LoadGannValues reads it
-            // back by these positions. The DateTime and double values are formatted with the
+            // back by these positions. The prices are written in the invariant culture, so a
+            // decimal comma can't split them into extra fields. The times are formatted with the
             // current culture, and Convert parses them the same way, so a file is read back as
-            // written only under a matching culture.
-            myFileDataName = "" + tPointA + "," + dPointA + "," + tPointB + "," + dPointB;
+            // written only under a culture with the same date format.
+            myFileDataName = "" + tPointA + "," + dPointA.ToString(CultureInfo.InvariantCulture) + "," + tPointB + "," + dPointB.ToString(CultureInfo.InvariantCulture);
             fileToWrite.WriteLine(myFileDataName);
 
             // Closing flushes the buffered line to disk. Without it the file can stay empty.
@@ -678,14 +680,14 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
             {
                 StreamReader template = new StreamReader(System.IO.Path.Combine(Environment.ExpandEnvironmentVariables("%userprofile%"), @"Documents\ABC123Templates\" + this.Instrument.FullName + this.BarsPeriod.Value + ".csv"));
                 String rawData = template.ReadLine();
+                template.Close();
                 // Empty fields are dropped, so the four values must all be present and non-empty
                 // to land at indexes 0 to 3.
                 lineitem = rawData.Split(delimit, StringSplitOptions.RemoveEmptyEntries);
                 tPointA = Convert.ToDateTime(lineitem[0]);
-                dPointA = Convert.ToDouble(lineitem[1]);
+                dPointA = Convert.ToDouble(lineitem[1], CultureInfo.InvariantCulture);
                 tPointB = Convert.ToDateTime(lineitem[2]);
-                dPointB = Convert.ToDouble(lineitem[3]);
-                template.Close();
+                dPointB = Convert.ToDouble(lineitem[3], CultureInfo.InvariantCulture);
                 // Now that we have read the values, we want to draw 
                 DrawGann();
                 // Turning markers off means later clicks neither move the crosshair nor change the
@@ -982,6 +984,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                 StreamReader template = new StreamReader(System.IO.Path.Combine(Environment.ExpandEnvironmentVariables("%userprofile%"), @"Documents\ABC123IndicatorTemplates\" + sReportName + " OBVIVAN_GannFann.csv"));
                 // Only the first line of the template is read.
                 String rawData = template.ReadLine();
+                template.Close();
                 lineitem = rawData.Split(delimit, StringSplitOptions.RemoveEmptyEntries);
                 // Boolean.Parse accepts the "True"/"False" text that bool produces when
                 // concatenated.
@@ -1012,9 +1015,6 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                 pMainLineColor = FindColor(lineitem[16]);
                 nMainLineWidth = Convert.ToInt32(lineitem[17]);
                 eMainLineStyle = FindDashStyleValue(lineitem[18]);
-
-
-                template.Close();
 
                 return true;
             }
