@@ -238,7 +238,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
             // The click price is snapped to the instrument's tick size, so saved and drawn prices
             // are whole ticks.
             convertedPrice = Instrument.MasterInstrument.RoundToTickSize(chartScale.GetValueByY((float)clickPoint.Y));
-            convertedTime = ChartControl.GetTimeBySlotIndex((int)ChartControl.GetSlotIndexByX((int)clickPoint.X));
+            convertedTime = ChartControl.GetTimeBySlotIndex(ChartControl.GetSlotIndexByX((int)clickPoint.X));
 
             // The selection is recorded only while marker lines are on. Once End Point is pressed,
             // further clicks leave the chosen points unchanged.
