@@ -1029,85 +1029,85 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
         /// </summary>
         public DashStyleHelper FindDashStyleValue(String sEnumType)
         {
-            DashStyleHelper colorType = DashStyleHelper.Solid;
+            DashStyleHelper dashStyle = DashStyleHelper.Solid;
             if (sEnumType == "Solid")
             {
-                colorType = DashStyleHelper.Solid;
+                dashStyle = DashStyleHelper.Solid;
             }
             if (sEnumType == "Dash")
             {
-                colorType = DashStyleHelper.Dash;
+                dashStyle = DashStyleHelper.Dash;
             }
             if (sEnumType == "DashDotDot")
             {
-                colorType = DashStyleHelper.DashDotDot;
+                dashStyle = DashStyleHelper.DashDotDot;
             }
             if (sEnumType == "Dot")
             {
-                colorType = DashStyleHelper.Dot;
+                dashStyle = DashStyleHelper.Dot;
             }
             if (sEnumType == "DashDot")
             {
-                colorType = DashStyleHelper.DashDot;
+                dashStyle = DashStyleHelper.DashDot;
             }
-            return colorType;
+            return dashStyle;
         }
         /// <summary>
         /// Maps a PlotStyle name as text back to its value. Unknown text gives Line.
         /// </summary>
         public PlotStyle FindPlotStyleValue(String sEnumType)
         {
-            PlotStyle colorType = PlotStyle.Line;
+            PlotStyle plotStyle = PlotStyle.Line;
             if (sEnumType == "Line")
             {
-                colorType = PlotStyle.Line;
+                plotStyle = PlotStyle.Line;
             }
             if (sEnumType == "Bar")
             {
-                colorType = PlotStyle.Bar;
+                plotStyle = PlotStyle.Bar;
             }
             if (sEnumType == "Block")
             {
-                colorType = PlotStyle.Block;
+                plotStyle = PlotStyle.Block;
             }
             if (sEnumType == "Cross")
             {
-                colorType = PlotStyle.Cross;
+                plotStyle = PlotStyle.Cross;
             }
             if (sEnumType == "Dot")
             {
-                colorType = PlotStyle.Dot;
+                plotStyle = PlotStyle.Dot;
             }
             if (sEnumType == "Hash")
             {
-                colorType = PlotStyle.Hash;
+                plotStyle = PlotStyle.Hash;
             }
             if (sEnumType == "HLine")
             {
-                colorType = PlotStyle.HLine;
+                plotStyle = PlotStyle.HLine;
             }
             if (sEnumType == "Square")
             {
-                colorType = PlotStyle.Square;
+                plotStyle = PlotStyle.Square;
             }
             if (sEnumType == "TriangleDown")
             {
-                colorType = PlotStyle.TriangleDown;
+                plotStyle = PlotStyle.TriangleDown;
             }
             if (sEnumType == "TriangleLeft")
             {
-                colorType = PlotStyle.TriangleLeft;
+                plotStyle = PlotStyle.TriangleLeft;
             }
             if (sEnumType == "TriangleRight")
             {
-                colorType = PlotStyle.TriangleRight;
+                plotStyle = PlotStyle.TriangleRight;
             }
             if (sEnumType == "TriangleUp")
             {
-                colorType = PlotStyle.TriangleUp;
+                plotStyle = PlotStyle.TriangleUp;
             }
 
-            return colorType;
+            return plotStyle;
         }
         /// <summary>
         /// Maps color text from a saved template back to a named brush. Text with no match gives
