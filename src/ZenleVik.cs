@@ -653,7 +653,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
             if (!System.IO.Directory.Exists(folderName))
                 System.IO.Directory.CreateDirectory(folderName);
             System.IO.StreamWriter fileToWrite;
-            String myFileDataName = "";
+            String myFileData = "";
 
             // The file name joins the instrument's full name with the bar period value.
             // LoadGannValues builds the same path, so points saved on one instrument and period
@@ -664,8 +664,8 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
             // decimal comma can't split them into extra fields. The times are formatted with the
             // current culture, and Convert parses them the same way, so a file is read back as
             // written only under a culture with the same date format.
-            myFileDataName = "" + tPointA + "," + dPointA.ToString(CultureInfo.InvariantCulture) + "," + tPointB + "," + dPointB.ToString(CultureInfo.InvariantCulture);
-            fileToWrite.WriteLine(myFileDataName);
+            myFileData = "" + tPointA + "," + dPointA.ToString(CultureInfo.InvariantCulture) + "," + tPointB + "," + dPointB.ToString(CultureInfo.InvariantCulture);
+            fileToWrite.WriteLine(myFileData);
 
             // Closing flushes the buffered line to disk. Without it the file can stay empty.
             fileToWrite.Close();
@@ -939,14 +939,14 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
             string folderName = Path.Combine(Environment.ExpandEnvironmentVariables("%userprofile%"), @"Documents\ABC123IndicatorTemplates");
             if (!System.IO.Directory.Exists(folderName))
                 System.IO.Directory.CreateDirectory(folderName);
-            String myFileDataName;
+            String myFileData;
 
             StreamWriter fileToWrite = new StreamWriter(System.IO.Path.Combine(Environment.ExpandEnvironmentVariables("%userprofile%"), @"Documents\ABC123IndicatorTemplates\" + sReportName + " OBVIVAN_GannFann.csv"));
             // The field order here is the contract with readParameters. There are nineteen fields:
             // four for each of lines A, B, C and the mid line (show, color, width, style), then
             // three for the main line. Inserting or reordering a field shifts every index that
             // readParameters reads.
-            myFileDataName = bShowLineA + "," +
+            myFileData = bShowLineA + "," +
                                 pLineAColor + "," +
                                 nLineALineWidth + "," +
                                 eLineALineStyle + "," +
@@ -969,7 +969,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
                                 pMainLineColor + "," +
                                 nMainLineWidth + "," +
                                 eMainLineStyle;
-            fileToWrite.WriteLine(myFileDataName);
+            fileToWrite.WriteLine(myFileData);
             fileToWrite.Close();
         }
         public bool readParameters()
